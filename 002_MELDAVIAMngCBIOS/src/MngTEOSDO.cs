@@ -168,10 +168,10 @@ namespace MELDAVIA.MngCBIOS {
 	public sealed partial class gcDO {
         
 		/// <summary>
-		/// Module1.CBIOS_Startup runs once per instance, so every gcDO created repeats it.
+		/// MngCBIOSDLL.CBIOS_Startup runs once per instance, so every gcDO created repeats it.
 		/// </summary>
 		public gcDO () {
-			Module1.CBIOS_Startup ();
+			MngCBIOSDLL.CBIOS_Startup ();
 		}
 		//LoadMap : Load the Map into the Dongle memory
 		public unsafe System.Int32 LoadMap (byte[] Buffer) {
@@ -187,7 +187,7 @@ namespace MELDAVIA.MngCBIOS {
 			// move or be collected without affecting it.
 			Marshal.Copy (Buffer, 0, ptr, Buffer.Length);
 			
-			result = Module1.TEOS_DoLoadMap(p, (UInt32)Buffer.Length);
+			result = MngTEOSDODLL.TEOS_DoLoadMap(p, (UInt32)Buffer.Length);
 
 			// The block is released right after the call returns, so the map bytes must not be
 			// used through p once LoadMap has returned.
@@ -206,7 +206,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr = Marshal.StringToHGlobalAnsi (szFileName);
 			p = (sbyte*)ptr.ToPointer ();
 
-			UInt32 result = Module1.TEOS_DoLoadMapFile (p);
+			UInt32 result = MngTEOSDODLL.TEOS_DoLoadMapFile (p);
 	      
 			IntPtr newPtr = new IntPtr (p);
 			// The string memory is freed only after TEOS_DoLoadMapFile returns, so it stays valid
@@ -222,7 +222,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr = Marshal.StringToHGlobalAnsi (szFileName);
 			p = (sbyte*)ptr.ToPointer ();
 
-			UInt32 result = Module1.TEOS_DoSaveMapFile (p);
+			UInt32 result = MngTEOSDODLL.TEOS_DoSaveMapFile (p);
 
 			IntPtr newPtr = new IntPtr (p);
 			Marshal.FreeHGlobal (newPtr);
@@ -233,24 +233,24 @@ namespace MELDAVIA.MngCBIOS {
 		public System.Int32 CreateReference (System.Int32 dwDoID, System.Int32 dwDoType, System.Int32 dwRAMNumber, System.Int32 dwOffset, System.Int32 dwReserved) {
 			// Negative arguments wrap when cast, for example -1 becomes 0xFFFFFFFF, instead of
 			// being rejected here.
-			return ((System.Int32)(Module1.TEOS_DoCreateReference(((UInt32)(dwDoID)),((UInt32)(dwDoType)),((UInt32)(dwRAMNumber)),((UInt32)(dwOffset)),((UInt32)(dwReserved)))));
+			return ((System.Int32)(MngTEOSDODLL.TEOS_DoCreateReference(((UInt32)(dwDoID)),((UInt32)(dwDoType)),((UInt32)(dwRAMNumber)),((UInt32)(dwOffset)),((UInt32)(dwReserved)))));
 		}
 		//DeleteReference : Delete reference for a DO
 		public System.Int32 DeleteReference (System.Int32 dwDoID) {
-			return ((System.Int32)(Module1.TEOS_DoDeleteReference(((UInt32)(dwDoID)))));
+			return ((System.Int32)(MngTEOSDODLL.TEOS_DoDeleteReference(((UInt32)(dwDoID)))));
 		}
 		//ClearReferences : Delete all references
 		public System.Int32 ClearReferences () {
-			return ((System.Int32)(Module1.TEOS_DoClearReferences()));
+			return ((System.Int32)(MngTEOSDODLL.TEOS_DoClearReferences()));
 		}
 		//RefCount : Return the number of reference in the memory
 		public System.Int32 RefCount () {
 			// Returned as is, with no cast, unlike the status values from the other calls.
-			return Module1.TEOS_DoRefCount();
+			return MngTEOSDODLL.TEOS_DoRefCount();
 		}
 		//RefSetBaseParameters : Set the base parameters for a reference
 		public System.Int32 RefSetBaseParameters (System.Int32 dwDoID, System.Int32 dwRAMNumber, System.Int32 dwOffset, System.Int32 dwReserved) {
-			return ((System.Int32)(Module1.TEOS_DoRefSetBaseParameters(((UInt32)(dwDoID)),((UInt32)(dwRAMNumber)),((UInt32)(dwOffset)),((UInt32)(dwReserved)))));
+			return ((System.Int32)(MngTEOSDODLL.TEOS_DoRefSetBaseParameters(((UInt32)(dwDoID)),((UInt32)(dwRAMNumber)),((UInt32)(dwOffset)),((UInt32)(dwReserved)))));
 		}
 		//RefSetParameter : Set the paramater for a reference
 		public unsafe System.Int32 RefSetParameter (System.Int32 dwDoID, System.Int32 dwParameterID, byte[] Data) {
@@ -265,7 +265,7 @@ namespace MELDAVIA.MngCBIOS {
 			Marshal.Copy (Data, 0, ptr, Data.Length);
 
 			// dwParameterID takes the MNG_TEOSDO_ID through MNG_TEOSDO_DATASIZE values.
-			result = Module1.TEOS_DoRefSetParameter(((UInt32)(dwDoID)),((UInt32)(dwParameterID)),p,((UInt32)(Data.Length)));
+			result = MngTEOSDODLL.TEOS_DoRefSetParameter(((UInt32)(dwDoID)),((UInt32)(dwParameterID)),p,((UInt32)(Data.Length)));
 
 			Module1.fd (((void*)(p)));
 			 
@@ -290,7 +290,7 @@ namespace MELDAVIA.MngCBIOS {
 
 			// Data's length is passed together with the pointer, so an empty Data array sends a
 			// length of zero.
-			result = Module1.TEOS_DoOperation(((UInt32)(dwDoID)),((UInt32)(dwOperation)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
+			result = MngTEOSDODLL.TEOS_DoOperation(((UInt32)(dwDoID)),((UInt32)(dwOperation)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
 			// Both native copies are released after the call, so neither p nor q may be used once
 			// this method has returned.
@@ -317,7 +317,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr2 = new IntPtr (p);
 			Marshal.Copy (Data, 0, ptr2, Data.Length);
 
-			result = Module1.TEOS_DoSet(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
+			result = MngTEOSDODLL.TEOS_DoSet(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
 			Module1.fd (((void*)(q)));
 			Module1.fd (((void*)(p)));
@@ -338,7 +338,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr2 = new IntPtr (p);
 			Marshal.Copy (Data, 0, ptr2, Data.Length);
 
-			result = Module1.TEOS_DoInc(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
+			result = MngTEOSDODLL.TEOS_DoInc(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
 			Module1.fd (((void*)(q)));
 			Module1.fd (((void*)(p)));
@@ -359,7 +359,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr2 = new IntPtr (p);
 			Marshal.Copy (Data, 0, ptr2, Data.Length);
 
-			result = Module1.TEOS_DoDec(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
+			result = MngTEOSDODLL.TEOS_DoDec(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
 			Module1.fd (((void*)(q)));
 			Module1.fd (((void*)(p)));
@@ -378,7 +378,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr = new IntPtr (p);
 			Marshal.Copy (bPass, 0, ptr, bPass.Length);
 
-			result = Module1.TEOS_DoClear(((UInt32)(dwDoID)),p);
+			result = MngTEOSDODLL.TEOS_DoClear(((UInt32)(dwDoID)),p);
 
 			Module1.fd (((void*)(p)));
 
@@ -397,7 +397,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr = new IntPtr (p);
 			Marshal.Copy (bPass, 0, ptr, bPass.Length);
 
-			result = Module1.TEOS_DoUnlimited(((UInt32)(dwDoID)),p);
+			result = MngTEOSDODLL.TEOS_DoUnlimited(((UInt32)(dwDoID)),p);
 
 			Module1.fd (((void*)(p)));
 
@@ -421,7 +421,7 @@ namespace MELDAVIA.MngCBIOS {
 			IntPtr ptr2 = new IntPtr (p);
 			Marshal.Copy (Data, 0, ptr2, Data.Length);
 
-			result = Module1.TEOS_DoVerify(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
+			result = MngTEOSDODLL.TEOS_DoVerify(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
 			Module1.fd (((void*)(q)));
 			Module1.fd (((void*)(p)));
