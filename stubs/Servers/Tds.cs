@@ -210,11 +210,18 @@ sealed class TdsSession
             }
 
             using var command = new MySqlCommand(procedure, db, transaction) { CommandType = CommandType.StoredProcedure };
+            MySqlCommandBuilder.DeriveParameters(command);
+            var declared = command.Parameters.Select(p => p.ParameterName.TrimStart('@')).ToList();
+            command.Parameters.Clear();
             foreach (var parameter in parameters)
+            {
+                if (!declared.Contains(parameter.Name.TrimStart('@'), StringComparer.OrdinalIgnoreCase))
+                    throw new ArgumentException($"Procedure {procedure} has no parameter named {parameter.Name}.");
                 command.Parameters.Add(new MySqlParameter(parameter.Name.TrimStart('@'), parameter.Value ?? DBNull.Value)
                 {
                     Direction = parameter.ByReference ? ParameterDirection.InputOutput : ParameterDirection.Input,
                 });
+            }
 
             int affected;
             using (var results = command.ExecuteReader())
