@@ -9,26 +9,26 @@ job=${1:-test}
 out=$PWD/build/$job
 
 missing=""
+started_db=""
 [ -x /usr/bin/mono ] && [ -f /usr/lib/mono/4.5/System.Web.Services.dll ] || missing="$missing mono-devel"
-command -v mariadbd >/dev/null || missing="$missing mariadb-server"
+command -v mariadbd >/dev/null || { missing="$missing mariadb-server"; started_db=1; }
 command -v gcc >/dev/null || missing="$missing gcc"
 if [ -n "$missing" ]; then
   apt-get update -q
   DEBIAN_FRONTEND=noninteractive apt-get install -y -q $missing
 fi
 
-if [ "$job" = test ]; then project=tests/Backend.Tests.csproj; else project=example/Example.csproj; fi
-dotnet build stubs/Servers/Servers.csproj -o "$out/stubs" -v q -nologo
-dotnet build "$project" -o "$out" -v q -nologo
-gcc -shared -fPIC -O2 -Wall -o "$out/libMngCBIOS.so" stubs/MngCBIOS/MngCBIOS.c
-
-started_db=""
 stubs=""
 stop() {
   [ -z "$stubs" ] || kill "$stubs" 2>/dev/null || true
   [ -z "$started_db" ] || service mariadb stop >/dev/null || true
 }
 trap stop EXIT
+
+if [ "$job" = test ]; then project=tests/Backend.Tests.csproj; else project=example/Example.csproj; fi
+dotnet build stubs/Servers/Servers.csproj -o "$out/stubs" -v q -nologo
+dotnet build "$project" -o "$out" -v q -nologo
+gcc -shared -fPIC -O2 -Wall -o "$out/libMngCBIOS.so" stubs/MngCBIOS/MngCBIOS.c
 
 if ! mysqladmin ping >/dev/null 2>&1; then
   service mariadb start >/dev/null
