@@ -115,13 +115,12 @@ sealed class TdsSession
     {
         byte[] payload = tokens.SelectMany(t => t).ToArray();
         byte packetId = 1;
-        for (int offset = 0; offset < payload.Length || offset == 0; offset += 4088)
+        for (int offset = 0; offset < payload.Length; offset += 4088)
         {
             int size = Math.Min(4088, payload.Length - offset);
             bool last = offset + size >= payload.Length;
             stream.Write(new byte[] { 0x04, (byte)(last ? 0x01 : 0x00), (byte)((size + 8) >> 8), (byte)(size + 8), 0, 0, packetId++, 0 });
             stream.Write(payload, offset, size);
-            if (last) break;
         }
     }
 
