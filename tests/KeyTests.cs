@@ -75,6 +75,9 @@ public class KeyTests
         Assert.Equal(0, key.Set(5, Value(3), 0, Pass));
         Assert.Equal(0, key.Inc(5, Value(2), 0, Pass));
         Assert.Equal(0, key.Dec(5, Value(4), 0, Pass));
+        byte[] read = new byte[4];
+        Assert.Equal(0, key.Operation(5, MngTEOSDOConstant.MNG_TEOSDO_GET, read, 0, Pass));
+        Assert.Equal(1, BitConverter.ToInt32(read, 0));
         Assert.Equal(MngTEOSDOConstant.MNG_TEOSDO_COUNTER, key.Dec(5, Value(2), 0, Pass));
         Assert.Equal(0, key.Verify(5, Value(0), 0, Pass));
 

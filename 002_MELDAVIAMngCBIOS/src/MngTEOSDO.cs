@@ -292,6 +292,9 @@ namespace MELDAVIA.MngCBIOS {
 			// length of zero.
 			result = MngTEOSDODLL.TEOS_DoOperation(((UInt32)(dwDoID)),((UInt32)(dwOperation)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
+			// What the native call wrote into p, such as a get value, is copied back into Data.
+			Marshal.Copy (ptr2, Data, 0, Data.Length);
+
 			// Both native copies are released after the call, so neither p nor q may be used once
 			// this method has returned.
 			Module1.fd (((void*)(q)));
@@ -301,7 +304,7 @@ namespace MELDAVIA.MngCBIOS {
 		}
 		/// <summary>
 		/// Same copy, call and release sequence as Operation, with the operation fixed by the
-		/// native entry point rather than by a dwOperation argument.
+		/// native entry point rather than by a dwOperation argument, and no copy back into Data.
 		/// </summary>
 		public unsafe System.Int32 Set (System.Int32 dwDoID, byte[] Data, System.Int32 dwParameter, byte[] bPass) {
 			Byte * p;

@@ -96,9 +96,9 @@ namespace MELDAVIA.MngCBIOS
         }
         /// <summary>
         /// Data and password are copied into unmanaged buffers that are freed after the call.
-        /// Anything the native code writes into the data buffer is not copied back into Data. Both
-        /// arrays must be non-null; the password length is not passed, so the native side
-        /// determines how much of it to read.
+        /// What the native code writes into the data buffer, such as a get operation's value, is
+        /// copied back into Data. Both arrays must be non-null; the password length is not passed,
+        /// so the native side determines how much of it to read.
         /// </summary>
         unsafe public Int32 Operation(Int32 dwDoID, Int32 dwOperation, byte[] Data, Int32 dwParameter, byte[] bPass)
         {
@@ -114,13 +114,14 @@ namespace MELDAVIA.MngCBIOS
                 data,
                 (uint)Data.Length,
                 (uint)dwParameter, pass);
+            Marshal.Copy(dataPtr, Data, 0, Data.Length);
             Marshal.FreeHGlobal(passPtr);
             Marshal.FreeHGlobal(dataPtr);
             return (Int32)Ret;
         }
         /// <summary>
-        /// Same marshalling rules as Operation: copies go in only, and both buffers are freed after
-        /// the call.
+        /// Same marshalling as Operation, but copies go in only; both buffers are freed after the
+        /// call.
         /// </summary>
         unsafe public Int32 Set(Int32 dwDoID, byte[] Data, Int32 dwParameter, byte[] bPass)
         {
