@@ -71,6 +71,21 @@ public class CustomerTests
     }
 
     [Fact]
+    public void AFailedDeleteOrUpdateIsRolledBackSoLaterCallsStillWork()
+    {
+        var customer = new Customer { ID = 1, Name = null };
+        customer.InitConnect();
+        Assert.Throws<Exception>(() => customer.Delete()); // the customer's keys still refer to it
+        bool afterDelete = customer.ProductLicensesExist();
+        Assert.Throws<Exception>(() => customer.Update()); // a customer must have a name
+        bool afterUpdate = customer.ProductLicensesExist();
+        customer.Terminate();
+
+        Assert.True(afterDelete);
+        Assert.True(afterUpdate);
+    }
+
+    [Fact]
     public void ProductLicensesExistOnlyForACustomerWithLicenceRows()
     {
         var customer = new Customer { ID = 1 };

@@ -57,6 +57,8 @@ public class RecordTests
         var user = new User { Name = "admin", Password = "other", LevelNum = 1 };
         user.InitConnect();
         var error = Assert.Throws<Exception>(() => user.Create());
+        user.Name = "nobody";
+        Assert.Equal(0, user.Delete());
         user.Terminate();
 
         Assert.Contains("Duplicate entry", error.Message);

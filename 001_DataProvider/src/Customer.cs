@@ -170,7 +170,7 @@ namespace DataProvider
                 Entity.StoredProcedure = null;
 
                 // Commit is reached only if Execute returns. An exception skips it and goes
-                // straight to the catch.
+                // straight to the catch, which rolls the transaction back.
                 Entity.TransActObj.Commit( );
 
                 // Do use "convert" and not "parse" because the return value is 
@@ -178,6 +178,8 @@ namespace DataProvider
                 return Convert.ToInt32( Entity.CmdObj.Parameters[Entity.Output].Value );
             } catch ( System.Exception e )
             {
+                // Transaction Rollback, unless Commit has already ended it
+                if ( Entity.TransActObj != null && Entity.TransActObj.Connection != null ) { Entity.TransActObj.Rollback( ); }
                 throw new System.Exception( e.Message );
             }
         }       // Delete
@@ -216,6 +218,8 @@ namespace DataProvider
                 return Convert.ToBoolean( Entity.CmdObj.Parameters[Entity.Output].Value );
             } catch ( System.Exception e )
             {
+                // Transaction Rollback, unless Commit has already ended it
+                if ( Entity.TransActObj != null && Entity.TransActObj.Connection != null ) { Entity.TransActObj.Rollback( ); }
                 throw new System.Exception( e.Message );
             }
         }       // ProductLicensesExist
@@ -379,6 +383,8 @@ namespace DataProvider
                 return Convert.ToInt32( Entity.CmdObj.Parameters[Entity.Output].Value );
             } catch ( System.Exception e )
             {
+                // Transaction Rollback, unless Commit has already ended it
+                if ( Entity.TransActObj != null && Entity.TransActObj.Connection != null ) { Entity.TransActObj.Rollback( ); }
                 throw new System.Exception( e.Message );
             }
         }       // Create
@@ -408,6 +414,8 @@ namespace DataProvider
                 return Convert.ToInt32( Entity.CmdObj.Parameters[Entity.Output].Value );
             } catch ( System.Exception e )
             {
+                // Transaction Rollback, unless Commit has already ended it
+                if ( Entity.TransActObj != null && Entity.TransActObj.Connection != null ) { Entity.TransActObj.Rollback( ); }
                 throw new System.Exception( e.Message );
             }
         }       // Update

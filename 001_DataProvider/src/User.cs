@@ -145,6 +145,11 @@ namespace DataProvider
 			}
 			catch(Exception e)
 			{
+				// Transaction Rollback, unless Commit has already ended it
+				if(Data.Entity.TransActObj != null && Data.Entity.TransActObj.Connection != null)
+				{
+					Data.Entity.TransActObj.Rollback();
+				}
 				throw(new Exception(e.Message));
 			}
 		}
@@ -171,6 +176,11 @@ namespace DataProvider
 			}
 			catch(Exception e)
 			{
+				// Transaction Rollback, unless Commit has already ended it
+				if(Data.Entity.TransActObj != null && Data.Entity.TransActObj.Connection != null)
+				{
+					Data.Entity.TransActObj.Rollback();
+				}
 				throw(new Exception(e.Message));
 			}
 		}
@@ -204,6 +214,11 @@ namespace DataProvider
 			}
 			catch(Exception e)
 			{
+				// Transaction Rollback, unless Commit has already ended it
+				if(Data.Entity.TransActObj != null && Data.Entity.TransActObj.Connection != null)
+				{
+					Data.Entity.TransActObj.Rollback();
+				}
 				throw(new Exception(e.Message));
 			}
 		}
