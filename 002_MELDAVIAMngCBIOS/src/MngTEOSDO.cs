@@ -180,7 +180,7 @@ namespace MELDAVIA.MngCBIOS {
 
 			// The native block must hold at least Buffer.Length bytes, because Marshal.Copy writes
 			// that many into it; a null Buffer throws here before any native call.
-			p = ((Byte*)(Module1.fe(((UInt32)(Buffer.Length)))));
+			p = (Byte*)Marshal.AllocHGlobal (Buffer.Length).ToPointer ();
 
 			IntPtr ptr = new IntPtr (p);
 			// The native call gets this unmanaged copy, not the managed array, so the array can
@@ -191,7 +191,7 @@ namespace MELDAVIA.MngCBIOS {
 
 			// The block is released right after the call returns, so the map bytes must not be
 			// used through p once LoadMap has returned.
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr);
 
 			// Codes above int.MaxValue would come out negative; the listed codes all fit, so they
 			// pass through unchanged.
@@ -259,7 +259,7 @@ namespace MELDAVIA.MngCBIOS {
 
 			// Data is copied whole and its length sent along, so the parameter's value is carried
 			// in Data as raw bytes.
-			p = ((Byte*)(Module1.fe(((UInt32)(Data.Length)))));
+			p = (Byte*)Marshal.AllocHGlobal (Data.Length).ToPointer ();
 			
 			IntPtr ptr = new IntPtr (p);
 			Marshal.Copy (Data, 0, ptr, Data.Length);
@@ -267,7 +267,7 @@ namespace MELDAVIA.MngCBIOS {
 			// dwParameterID takes the MNG_TEOSDO_ID through MNG_TEOSDO_DATASIZE values.
 			result = MngTEOSDODLL.TEOS_DoRefSetParameter(((UInt32)(dwDoID)),((UInt32)(dwParameterID)),p,((UInt32)(Data.Length)));
 
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr);
 			 
 			return ((System.Int32)(result));
 		}
@@ -279,8 +279,8 @@ namespace MELDAVIA.MngCBIOS {
 
 			// bPass is copied before Data; both arrays must be non-null or Length throws partway
 			// through this setup.
-			q = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
-			p = ((Byte*)(Module1.fe(((UInt32)(Data.Length)))));
+			q = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
+			p = (Byte*)Marshal.AllocHGlobal (Data.Length).ToPointer ();
 
 			IntPtr ptr1 = new IntPtr (q);
 			Marshal.Copy (bPass, 0, ptr1, bPass.Length);
@@ -297,8 +297,8 @@ namespace MELDAVIA.MngCBIOS {
 
 			// Both native copies are released after the call, so neither p nor q may be used once
 			// this method has returned.
-			Module1.fd (((void*)(q)));
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr1);
+			Marshal.FreeHGlobal (ptr2);
 
 			return ((System.Int32)(result));
 		}
@@ -311,8 +311,8 @@ namespace MELDAVIA.MngCBIOS {
 			Byte * q;
 			UInt32 result;
 
-			q = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
-			p = ((Byte*)(Module1.fe(((UInt32)(Data.Length)))));
+			q = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
+			p = (Byte*)Marshal.AllocHGlobal (Data.Length).ToPointer ();
 			
 			IntPtr ptr1 = new IntPtr (q);
 			Marshal.Copy (bPass, 0, ptr1, bPass.Length);
@@ -322,8 +322,8 @@ namespace MELDAVIA.MngCBIOS {
 
 			result = MngTEOSDODLL.TEOS_DoSet(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
-			Module1.fd (((void*)(q)));
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr1);
+			Marshal.FreeHGlobal (ptr2);
 
 			return ((System.Int32)(result));
 		}
@@ -332,8 +332,8 @@ namespace MELDAVIA.MngCBIOS {
 			Byte * q;
 			UInt32 result;
 
-			q = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
-			p = ((Byte*)(Module1.fe(((UInt32)(Data.Length)))));
+			q = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
+			p = (Byte*)Marshal.AllocHGlobal (Data.Length).ToPointer ();
 			
 			IntPtr ptr1 = new IntPtr (q);
 			Marshal.Copy (bPass, 0, ptr1, bPass.Length);
@@ -343,8 +343,8 @@ namespace MELDAVIA.MngCBIOS {
 
 			result = MngTEOSDODLL.TEOS_DoInc(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
-			Module1.fd (((void*)(q)));
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr1);
+			Marshal.FreeHGlobal (ptr2);
 
 			return ((System.Int32)(result));
 		}
@@ -353,8 +353,8 @@ namespace MELDAVIA.MngCBIOS {
 			Byte * q;
 			UInt32 result;
 
-			q = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
-			p = ((Byte*)(Module1.fe(((UInt32)(Data.Length)))));
+			q = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
+			p = (Byte*)Marshal.AllocHGlobal (Data.Length).ToPointer ();
 
 			IntPtr ptr1 = new IntPtr (q);
 			Marshal.Copy (bPass, 0, ptr1, bPass.Length);
@@ -364,8 +364,8 @@ namespace MELDAVIA.MngCBIOS {
 
 			result = MngTEOSDODLL.TEOS_DoDec(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
-			Module1.fd (((void*)(q)));
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr1);
+			Marshal.FreeHGlobal (ptr2);
 
 			return ((System.Int32)(result));
 		}
@@ -376,14 +376,14 @@ namespace MELDAVIA.MngCBIOS {
 			Byte * p;
 			UInt32 result;
 
-			p = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
+			p = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
 
 			IntPtr ptr = new IntPtr (p);
 			Marshal.Copy (bPass, 0, ptr, bPass.Length);
 
 			result = MngTEOSDODLL.TEOS_DoClear(((UInt32)(dwDoID)),p);
 
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr);
 
 			return ((System.Int32)(result));
 		}
@@ -395,14 +395,14 @@ namespace MELDAVIA.MngCBIOS {
 			Byte * p;
 			UInt32 result;
 
-			p = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
+			p = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
 
 			IntPtr ptr = new IntPtr (p);
 			Marshal.Copy (bPass, 0, ptr, bPass.Length);
 
 			result = MngTEOSDODLL.TEOS_DoUnlimited(((UInt32)(dwDoID)),p);
 
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr);
 
 			return ((System.Int32)(result));
 		}
@@ -415,8 +415,8 @@ namespace MELDAVIA.MngCBIOS {
 			Byte * q;
 			UInt32 result;
 
-			q = ((Byte*)(Module1.fe(((UInt32)(bPass.Length)))));
-			p = ((Byte*)(Module1.fe(((UInt32)(Data.Length)))));
+			q = (Byte*)Marshal.AllocHGlobal (bPass.Length).ToPointer ();
+			p = (Byte*)Marshal.AllocHGlobal (Data.Length).ToPointer ();
 
 			IntPtr ptr1 = new IntPtr (q);
 			Marshal.Copy (bPass, 0, ptr1, bPass.Length);
@@ -426,8 +426,8 @@ namespace MELDAVIA.MngCBIOS {
 
 			result = MngTEOSDODLL.TEOS_DoVerify(((UInt32)(dwDoID)),p,((UInt32)(Data.Length)),((UInt32)(dwParameter)),q);
 
-			Module1.fd (((void*)(q)));
-			Module1.fd (((void*)(p)));
+			Marshal.FreeHGlobal (ptr1);
+			Marshal.FreeHGlobal (ptr2);
 
 			return ((System.Int32)(result));
 		}
