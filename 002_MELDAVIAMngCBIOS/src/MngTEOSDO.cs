@@ -208,10 +208,9 @@ namespace MELDAVIA.MngCBIOS {
 
 			UInt32 result = MngTEOSDODLL.TEOS_DoLoadMapFile (p);
 	      
-			IntPtr newPtr = new IntPtr (p);
 			// The string memory is freed only after TEOS_DoLoadMapFile returns, so it stays valid
 			// for the whole call.
-			Marshal.FreeHGlobal (newPtr);
+			Marshal.FreeHGlobal (ptr);
 
 			return ((System.Int32)(result));
 		}
@@ -224,8 +223,7 @@ namespace MELDAVIA.MngCBIOS {
 
 			UInt32 result = MngTEOSDODLL.TEOS_DoSaveMapFile (p);
 
-			IntPtr newPtr = new IntPtr (p);
-			Marshal.FreeHGlobal (newPtr);
+			Marshal.FreeHGlobal (ptr);
 
 			return ((System.Int32)(result));
 		}

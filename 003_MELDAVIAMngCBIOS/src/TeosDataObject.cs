@@ -43,8 +43,7 @@ namespace MELDAVIA.MngCBIOS
             data = mptr.ToPointer();
             uint Ret;
             Ret = MngTEOSDODLL.TEOS_DoLoadMapFile((sbyte*)data);
-            IntPtr iptr = new IntPtr(data);
-            Marshal.FreeHGlobal(iptr);
+            Marshal.FreeHGlobal(mptr);
             return (Int32)Ret;
         }
 
@@ -55,8 +54,7 @@ namespace MELDAVIA.MngCBIOS
             data = mptr.ToPointer();
             uint Ret;
             Ret = MngTEOSDODLL.TEOS_DoSaveMapFile((sbyte*)data);
-            IntPtr iptr = new IntPtr(data);
-            Marshal.FreeHGlobal(iptr);
+            Marshal.FreeHGlobal(mptr);
             return (Int32)Ret;
         }
 
