@@ -41,7 +41,7 @@ CREATE USER IF NOT EXISTS 'backend'@'127.0.0.1' IDENTIFIED BY 'backend';
 GRANT ALL ON backend.* TO 'backend'@'localhost';
 GRANT ALL ON backend.* TO 'backend'@'127.0.0.1';
 SQL
-mysql -uroot backend < 001_DataProvider/sql/schema.sql
+mysql -uroot backend < DataProvider/sql/schema.sql
 [ "$job" != test ] || mysql -uroot backend < tests/data.sql
 
 dotnet "$out/stubs/Servers.dll" > "$out/stubs.log" 2>&1 &
