@@ -28,7 +28,7 @@ public class KeyTests
     {
         dynamic key = Open(wrapper);
         string file = Path.Combine(Path.GetTempPath(), wrapper + ".map");
-        Assert.Equal(0, key.CreateReference(1, MngTEOSDOConstant.MNG_TEOSDO_EXPIRATION_DATE, 1, 0, 0));
+        Assert.Equal(0, key.CreateReference(1, MngTEOSDOConstant.MNG_TEOSDO_EXPIRATION_DATE, MngCBIOSConstant.MNG_CBIOS_RAM1, 0, 0));
         Assert.Equal(0, key.Set(1, Value(20271231), 0, Pass));
         Assert.Equal(0, key.SaveMapFile(file));
 
@@ -50,12 +50,12 @@ public class KeyTests
     public void References(string wrapper)
     {
         dynamic key = Open(wrapper);
-        Assert.Equal(0, key.CreateReference(1, MngTEOSDOConstant.MNG_TEOSDO_EXPIRATION_DATE, 1, 0, 0));
-        Assert.Equal(0, key.CreateReference(2, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, 1, 4, 0));
-        Assert.Equal(MngTEOSDOConstant.MNG_TEOS_ERR_ALREADY_EXISTS, key.CreateReference(2, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, 1, 8, 0));
+        Assert.Equal(0, key.CreateReference(1, MngTEOSDOConstant.MNG_TEOSDO_EXPIRATION_DATE, MngCBIOSConstant.MNG_CBIOS_RAM1, 0, 0));
+        Assert.Equal(0, key.CreateReference(2, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, MngCBIOSConstant.MNG_CBIOS_RAM1, 4, 0));
+        Assert.Equal(MngTEOSDOConstant.MNG_TEOS_ERR_ALREADY_EXISTS, key.CreateReference(2, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, MngCBIOSConstant.MNG_CBIOS_RAM1, 8, 0));
         Assert.Equal(2, key.RefCount());
 
-        Assert.Equal(0, key.RefSetBaseParameters(1, 2, 16, 0));
+        Assert.Equal(0, key.RefSetBaseParameters(1, MngCBIOSConstant.MNG_CBIOS_RAM2, 16, 0));
         Assert.Equal(0, key.RefSetParameter(1, MngTEOSDOConstant.MNG_TEOSDO_DATA, Value(7)));
         Assert.Equal(0, key.Verify(1, Value(7), 0, Pass));
         Assert.Equal(MngTEOSDOConstant.MNG_TEOS_ERR_WRONG_PARAMETER, key.RefSetParameter(1, 9, Value(7)));
@@ -71,7 +71,7 @@ public class KeyTests
     public void CounterOperations(string wrapper)
     {
         dynamic key = Open(wrapper);
-        key.CreateReference(5, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, 1, 0, 0);
+        key.CreateReference(5, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, MngCBIOSConstant.MNG_CBIOS_RAM1, 0, 0);
         Assert.Equal(0, key.Set(5, Value(3), 0, Pass));
         Assert.Equal(0, key.Inc(5, Value(2), 0, Pass));
         Assert.Equal(0, key.Dec(5, Value(4), 0, Pass));
@@ -97,7 +97,7 @@ public class KeyTests
     {
         var teos = new TeosDataObject();
         teos.ClearReferences();
-        teos.CreateReference(9, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, 1, 0, 0);
+        teos.CreateReference(9, MngTEOSDOConstant.MNG_TEOSDO_COUNTER, MngCBIOSConstant.MNG_CBIOS_RAM1, 0, 0);
         teos.Dispose();
 
         var key = new gcDO();
